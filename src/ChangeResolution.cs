@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Empty placeholder component.
+/// </summary>
+public class ChangeResolution : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	void Update () {
+		
+	}
+}
