@@ -128,17 +128,17 @@ public void PrevCar()
 	}
 
 	/// <summary>
-	/// Spends city stars but writes the result to the off-road purse label; unlocking an already
+	/// Spends heavy stars and shows the result in the heavy purse label; unlocking an already
 	/// unlocked car still charges.
 	/// </summary>
 	public void Buy()
 	{
-		if(cars[index].GetComponent<CarStatus>().carPrice <= global.starsCity)
+		if(cars[index].GetComponent<CarStatus>().carPrice <= global.starsHeavy)
 		{
 			cars[index].GetComponent<CarStatus>().unlocked = true;
 			cars[index].GetComponent<CarStatus>().CheckStatus();
-			global.starsCity -= cars[index].GetComponent<CarStatus>().carPrice;
-			global.purseOffRoad.text = "" + global.starsCity;
+			global.starsHeavy -= cars[index].GetComponent<CarStatus>().carPrice;
+			global.purseHeavy.text = "" + global.starsHeavy;
 		}
 	}
 }
