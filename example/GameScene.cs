@@ -388,7 +388,7 @@ public class GameScene {
 		nextLvl = Add<HideNextLvl>("HideNextLvl", null);
 		nextLvl.globals = globals;
 		nextLvl.nextButton = Make("NextButton", canvas);
-		inGame.AddComponent<OnEnableCallback>().onEnable = Event(nextLvl.CheckNextLvl, fps.LowRes);
+		levels.AddComponent<OnEnableCallback>().onEnable = Event(nextLvl.CheckNextLvl, fps.LowRes);
 
 		UnityAction[] setters = { globals.IsCity, globals.IsOffRoad, globals.IsBig, globals.IsHeavy };
 		for (int m = 0; m < 4; m++) {
@@ -434,7 +434,8 @@ public class GameScene {
 	}
 
 	/// <summary>
-	/// A click on a level in a list: the list's toggle group turns the other toggles off.
+	/// A click on a level in a list: the list's toggle group turns the other toggles off, and a
+	/// click on the toggle that is on keeps it on and reports it again.
 	/// </summary>
 	public void Choose (int m, int level) {
 		LevelButton chosen = buttons[m][level - 1];
@@ -444,6 +445,8 @@ public class GameScene {
 			if (button != chosen)
 				button.toggle.isOn = false;
 		}
+		if (chosen.toggle.isOn)
+			chosen.toggle.onValueChanged.Invoke();
 		chosen.toggle.isOn = true;
 	}
 
