@@ -75,10 +75,6 @@ namespace UnityEngine {
 		public void SetFloat (string name, float value) {
 			floats[name] = value;
 		}
-
-		public float GetFloat (string name) {
-			return floats[name];
-		}
 	}
 
 	public class Texture2D : Object {

@@ -70,10 +70,6 @@ namespace UnityEngine {
 				return 0;
 			return (float)(Math.Acos(Math.Clamp(Dot(from, to) / d, -1f, 1f)) * 180 / Math.PI);
 		}
-
-		public override string ToString () {
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
-		}
 	}
 
 	public struct Quaternion {

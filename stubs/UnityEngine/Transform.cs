@@ -64,10 +64,6 @@ namespace UnityEngine {
 			get { return children.Count; }
 		}
 
-		public Transform GetChild (int index) {
-			return children[index];
-		}
-
 		public int GetSiblingIndex () {
 			if (!(parentTransform is null))
 				return parentTransform.children.IndexOf(this);
