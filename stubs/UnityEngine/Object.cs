@@ -114,8 +114,8 @@ namespace UnityEngine {
 				return;
 			if (obj.activeInHierarchy)
 				obj.Sleep();
-			obj.transform.SetParent(null, true);
 			obj.MarkDestroyed();
+			obj.transform.SetParent(null, false);
 		}
 
 		internal static void DestroyPending () {
