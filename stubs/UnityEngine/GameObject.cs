@@ -144,20 +144,16 @@ namespace UnityEngine {
 			}
 		}
 
-		static List<GameObject> FindAll (Predicate<GameObject> match) {
-			return scene.FindAll(obj => obj.activeInHierarchy && match(obj));
-		}
-
 		public static GameObject Find (string name) {
-			return FindAll(obj => obj.name == name).Find(obj => true);
+			return scene.Find(obj => obj.activeInHierarchy && obj.name == name);
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag) {
-			return FindAll(obj => obj.tag == tag).Find(obj => true);
+			return scene.Find(obj => obj.activeInHierarchy && obj.tag == tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag (string tag) {
-			return FindAll(obj => obj.tag == tag).ToArray();
+			return scene.FindAll(obj => obj.activeInHierarchy && obj.tag == tag).ToArray();
 		}
 	}
 }

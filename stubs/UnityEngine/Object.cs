@@ -61,12 +61,12 @@ namespace UnityEngine {
 			copy.active = source.active;
 			map[source] = copy;
 			foreach (Component c in source.components) {
-				Component cc = c is Transform ? copy.transform : (Component)Activator.CreateInstance(c.GetType(), true);
-				if (cc is Transform && c is RectTransform)
-					cc = copy.ReplaceTransform(new RectTransform());
-				else if (!(cc is Transform))
-					copy.Attach(cc);
-				map[c] = cc;
+				if (c is RectTransform)
+					map[c] = copy.ReplaceTransform(new RectTransform());
+				else if (c is Transform)
+					map[c] = copy.transform;
+				else
+					map[c] = copy.Attach((Component)Activator.CreateInstance(c.GetType(), true));
 			}
 			foreach (Transform child in source.transform.children)
 				CopyTree(child.gameObject, map).transform.SetParent(copy.transform, false);
@@ -134,12 +134,9 @@ namespace UnityEngine {
 
 		public static T FindObjectOfType<T> () where T : Object {
 			foreach (GameObject obj in GameObject.scene) {
-				if (!obj.activeInHierarchy)
-					continue;
-				foreach (Component c in obj.components) {
-					if (c is T)
-						return (T)(Object)c;
-				}
+				T found = obj.GetComponent<T>();
+				if (obj.activeInHierarchy && found != null)
+					return found;
 			}
 			return null;
 		}
