@@ -128,5 +128,7 @@ public class BigCarSwitcher : MonoBehaviour
             }
             carIndex++;
         }
+        Init();
+        cars[index].GetComponent<CarStatus>().CheckStatus();
     }
 }

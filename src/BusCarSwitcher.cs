@@ -128,5 +128,7 @@ public class BusCarSwitcher : MonoBehaviour
             }
             carIndex++;
         }
+        Init();
+        cars[index].GetComponent<CarStatus>().CheckStatus();
     }
 }

@@ -144,7 +144,7 @@ public void PrevCar()
 
 	/// <summary>
 	/// Unlocks every locked car priced within starsCity, not just the shown one; stars are not
-	/// deducted, and index ends at the last car unlocked.
+	/// deducted, and index ends at the last car unlocked, which is then shown and saved as owned.
 	/// </summary>
 	public void Buy()
 	{
@@ -162,5 +162,7 @@ public void PrevCar()
 			}
 			carIndex ++;
 		}
+		Init ();
+		cars[index].GetComponent<CarStatus>().CheckStatus();
 	}
 }

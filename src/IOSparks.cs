@@ -31,6 +31,13 @@ public class IOSparks : MonoBehaviour
         sparksList.Add(this);
     }
 
+    void OnDestroy()
+    {
+        // Leaves the pool with its scene, so a later scene's sparks are taken from the first.
+        sparksList.Remove(this);
+        sparksNumber = 0;
+    }
+
     void OnEnable()
     {
         if (rnd == null)

@@ -297,6 +297,7 @@ public class LevelButton : MonoBehaviour {
 				return;
 			} else if (!toggle.isOn) {
 				bodyNormal.SetActive (true);
+				bodyChosen.SetActive (false);
 				return;
 			}
 		}
@@ -313,6 +314,7 @@ public class LevelButton : MonoBehaviour {
 				return;
 			} else if (!toggle.isOn) {
 				bodyNormal.SetActive (true);
+				bodyChosen.SetActive (false);
 				return;
 			}
 		}
@@ -329,6 +331,7 @@ public class LevelButton : MonoBehaviour {
 				return;
 			} else if (!toggle.isOn) {
 				bodyNormal.SetActive (true);
+				bodyChosen.SetActive (false);
 				return;
 			}
 		}
@@ -345,6 +348,7 @@ public class LevelButton : MonoBehaviour {
 				return;
 			} else if (!toggle.isOn) {
 				bodyNormal.SetActive (true);
+				bodyChosen.SetActive (false);
 				return;
 			}
 		}

@@ -145,6 +145,7 @@ public class LevelController : MonoBehaviour {
 			crashs = 0;
 		}
 		stars = 3;
+		doOnce = false;
 		levelTimer = fullLevelTime;
 		timeTxt.text = "TIME: " + (int)levelTimer;
 		crashCross1.SetActive (false);
@@ -253,7 +254,7 @@ public class LevelController : MonoBehaviour {
 		levelTimer -= Time.deltaTime;
 		timeTxt.text = "TIME: " + (int)levelTimer;
 		// At half time, e.g. 42.5 of 85 seconds, one star is lost and the warning shown; doOnce
-		// keeps this to a single time per controller and is never cleared.
+		// keeps this to a single time per run and StartLevel clears it.
 		if (levelTimer <= fullLevelTime / 2 && !doOnce) {
 			doOnce = true;
 			tooSlow.SetActive (true);

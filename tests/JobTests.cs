@@ -63,6 +63,8 @@ public class JobTests {
 		Assert.Equal(-300, second.scroll.localPosition.x);
 
 		scene.Choose(0, 1);
+		Assert.True(first.bodyChosen.activeSelf);
+		Assert.False(second.bodyChosen.activeSelf);
 		Assert.Equal(1, scene.globals.currentLvlCity);
 		Assert.Equal(1, PlayerPrefs.GetInt("LastPlayLvlCity"));
 		Assert.Equal(1, first.source.oneShots);
@@ -136,6 +138,12 @@ public class JobTests {
 		Assert.False(GameScene.Player.GetComponent<AudioSource>().isPlaying);
 
 		Play.Run(40);
+		Assert.Equal(2, Play.Controller.stars);
+		Assert.True(scene.etalon.tooSlow.activeSelf);
+
+		Play.Controller.StartLevel();
+		Assert.False(scene.etalon.tooSlow.activeSelf);
+		Play.Run(43);
 		Assert.Equal(2, Play.Controller.stars);
 		Assert.True(scene.etalon.tooSlow.activeSelf);
 	}
@@ -282,6 +290,7 @@ public class JobTests {
 
 	[Fact]
 	public void EffectsRunInTheScene () {
+		Play.Boot();
 		GameScene scene = Play.Level(0, 1);
 		Play.Run(1);
 		Assert.Null(GameObject.Find("Dust"));
@@ -298,8 +307,8 @@ public class JobTests {
 
 		Play.Run(1);
 		Assert.False(scene.sparks.gameObject.activeSelf);
-		for (int i = 0; i < 100 && !scene.sparks.gameObject.activeSelf; i++)
-			IOSparks.GetSparks(new Vector3(1, 2, 3), Vector3.up);
+		IOSparks.GetSparks(new Vector3(1, 2, 3), Vector3.up);
+		Assert.True(scene.sparks.gameObject.activeSelf);
 		Assert.Equal(new Vector3(1, 2, 3), scene.sparks.transform.position);
 		Play.Run(1.6f);
 		Assert.False(scene.sparks.gameObject.activeSelf);

@@ -215,7 +215,7 @@ public class RuleTests {
 
 	[Fact]
 	public void GarageArrowsStopAtBothEndsAndBuyUnlocksWithEnoughStars () {
-		GameScene scene = Play.Boot("StarsCity", 10);
+		GameScene scene = Play.Boot("StarsCity", 10, "StarsOffRoad", 10, "StarsBig", 10);
 		CarSwitcher garage = scene.cityGarage;
 		garage.PrevCar();
 		Assert.Equal(0, garage.index);
@@ -230,6 +230,13 @@ public class RuleTests {
 		garage.Buy();
 		Assert.True(garage.cars[1].GetComponent<CarStatus>().unlocked);
 		Assert.Equal(10, scene.globals.starsCity);
+		Assert.True(garage.cars[1].activeSelf);
+		Assert.True(garage.GetComponent<CarGarageUIKeeper>().playButton.activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("CarUnlocked2"));
+		scene.offRoadGarage.Buy();
+		scene.bigGarage.Buy();
+		Assert.True(scene.offRoadGarage.cars[1].activeSelf && scene.bigGarage.cars[1].activeSelf);
+		Assert.False(scene.bigGarage.buttonNext.activeSelf);
 
 		scene = Play.Boot("CarIndex", 1, "CarUnlocked2", 1);
 		Assert.True(scene.cityGarage.GetComponent<CarGarageUIKeeper>().playButton.activeSelf);

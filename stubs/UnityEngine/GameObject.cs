@@ -129,6 +129,8 @@ namespace UnityEngine {
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.MarkDestroyed();
 			foreach (Component c in components) {
+				if (c is MonoBehaviour && ((MonoBehaviour)c).awoken)
+					((MonoBehaviour)c).Send("OnDestroy");
 				c.destroyed = true;
 				if (c is MonoBehaviour)
 					MonoBehaviour.all.Remove((MonoBehaviour)c);
