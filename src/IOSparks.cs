@@ -56,7 +56,7 @@ public class IOSparks : MonoBehaviour
         {
             startTime = Time.time;
             rnd.material.SetFloat("_StartTime", startTime);
-            gameObject.SetActive(false); ;
+            gameObject.SetActive(false);
         }
     }
 }

@@ -40,7 +40,7 @@ public class LevelButton : MonoBehaviour {
 		// The level number comes from the button's position among its siblings, so reordering
 		// children in the hierarchy renumbers levels and changes which saved star keys are read.
 		level = transform.GetSiblingIndex () + 1;
-		number.text = string.Empty + level;
+		number.text = "" + level;
 		GetValues ();
 	}
 
@@ -48,7 +48,7 @@ public class LevelButton : MonoBehaviour {
 		if (isCity) {
 			// The key is the level number followed by the category suffix, e.g. level 4 reads
 			// "4StarsCity"; a missing key yields 0 stars.
-			starsCity = PlayerPrefs.GetInt (string.Empty + level + "StarsCity");
+			starsCity = PlayerPrefs.GetInt ("" + level + "StarsCity");
 			if (global.lastPlayLvlCity == level) {
 				toggle.isOn = true;
 			}
@@ -60,7 +60,7 @@ public class LevelButton : MonoBehaviour {
 		}
 
 		if (isOffRoad) {
-			starsOffRoad = PlayerPrefs.GetInt (string.Empty + level + "StarsOffRoad");
+			starsOffRoad = PlayerPrefs.GetInt ("" + level + "StarsOffRoad");
 			if (global.lastPlayLvlOffRoad == level) {
 				toggle.isOn = true;
 			}
@@ -70,7 +70,7 @@ public class LevelButton : MonoBehaviour {
 		}
 
 		if (isBig) {
-			starsBig = PlayerPrefs.GetInt (string.Empty + level + "StarsBig");
+			starsBig = PlayerPrefs.GetInt ("" + level + "StarsBig");
 			if (global.lastPlayLvlBig == level) {
 				toggle.isOn = true;
 			}
@@ -80,7 +80,7 @@ public class LevelButton : MonoBehaviour {
 		}
 
 		if (isHeavy) {
-			starsHeavy = PlayerPrefs.GetInt (string.Empty + level + "StarsHeavy");
+			starsHeavy = PlayerPrefs.GetInt ("" + level + "StarsHeavy");
 			if (global.lastPlayLvlHeavy == level) {
 				toggle.isOn = true;
 			}

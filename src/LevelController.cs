@@ -378,9 +378,9 @@ public class LevelController : MonoBehaviour {
 				if (global.isCity) {
 					// Only an improvement is saved, and the category total grows by the
 					// difference, e.g. replacing 1 saved star with 3 adds 2.
-					if (PlayerPrefs.GetInt (string.Empty + global.currentLvlCity + "StarsCity") < stars) {
-						global.starsCity += stars - PlayerPrefs.GetInt (string.Empty + global.currentLvlCity + "StarsCity");
-						PlayerPrefs.SetInt (string.Empty + global.currentLvlCity + "StarsCity", stars);
+					if (PlayerPrefs.GetInt ("" + global.currentLvlCity + "StarsCity") < stars) {
+						global.starsCity += stars - PlayerPrefs.GetInt ("" + global.currentLvlCity + "StarsCity");
+						PlayerPrefs.SetInt ("" + global.currentLvlCity + "StarsCity", stars);
 					}
 					// The next level unlocks only when the finished level is the highest unlocked
 					// one and not the last level in the category, so replaying older levels
@@ -413,9 +413,9 @@ public class LevelController : MonoBehaviour {
 					}
 				}
 				if (global.isOffRoad) {
-					if (PlayerPrefs.GetInt (string.Empty + global.currentLvlOffRoad + "StarsOffRoad") < stars) {
-						global.starsOffRoad += stars - PlayerPrefs.GetInt (string.Empty + global.currentLvlOffRoad + "StarsOffRoad");
-						PlayerPrefs.SetInt (string.Empty + global.currentLvlOffRoad + "StarsOffRoad", stars);
+					if (PlayerPrefs.GetInt ("" + global.currentLvlOffRoad + "StarsOffRoad") < stars) {
+						global.starsOffRoad += stars - PlayerPrefs.GetInt ("" + global.currentLvlOffRoad + "StarsOffRoad");
+						PlayerPrefs.SetInt ("" + global.currentLvlOffRoad + "StarsOffRoad", stars);
 					}
 					if (global.currentLvlOffRoad < global.totalLevelsOffRoad && global.unlockedLvlOffRoad == global.currentLvlOffRoad) {
 						global.unlockedLvlOffRoad++;
@@ -443,9 +443,9 @@ public class LevelController : MonoBehaviour {
 					}
 				}
 				if (global.isBig) {
-					if (PlayerPrefs.GetInt (string.Empty + global.currentLvlBig + "StarsBig") < stars) {
-						global.starsBig += stars - PlayerPrefs.GetInt (string.Empty + global.currentLvlBig + "StarsBig");
-						PlayerPrefs.SetInt (string.Empty + global.currentLvlBig + "StarsBig", stars);
+					if (PlayerPrefs.GetInt ("" + global.currentLvlBig + "StarsBig") < stars) {
+						global.starsBig += stars - PlayerPrefs.GetInt ("" + global.currentLvlBig + "StarsBig");
+						PlayerPrefs.SetInt ("" + global.currentLvlBig + "StarsBig", stars);
 					}
 					if (global.currentLvlBig < global.totalLevelsBig && global.unlockedLvlBig == global.currentLvlBig) {
 						global.unlockedLvlBig++;
@@ -473,9 +473,9 @@ public class LevelController : MonoBehaviour {
 					}
 				}
 				if (global.isHeavy) {
-					if (PlayerPrefs.GetInt (string.Empty + global.currentLvlHeavy + "StarsHeavy") < stars) {
-						global.starsHeavy += stars - PlayerPrefs.GetInt (string.Empty + global.currentLvlHeavy + "StarsHeavy");
-						PlayerPrefs.SetInt (string.Empty + global.currentLvlHeavy + "StarsHeavy", stars);
+					if (PlayerPrefs.GetInt ("" + global.currentLvlHeavy + "StarsHeavy") < stars) {
+						global.starsHeavy += stars - PlayerPrefs.GetInt ("" + global.currentLvlHeavy + "StarsHeavy");
+						PlayerPrefs.SetInt ("" + global.currentLvlHeavy + "StarsHeavy", stars);
 					}
 					if (global.currentLvlHeavy < global.totalLevelsHeavy && global.unlockedLvlHeavy == global.currentLvlHeavy) {
 						global.unlockedLvlHeavy++;
