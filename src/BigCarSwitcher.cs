@@ -50,10 +50,10 @@ public class BigCarSwitcher : MonoBehaviour
         // With no saved key PlayerPrefs returns 0, the first car. A stored value must stay below
         // cars.Length.
         index = PlayerPrefs.GetInt("OffRoadCarIndex");
-            cars[index].SetActive(true);
+        cars[index].SetActive(true);
         global.currentOffRoadCar = cars[index].GetComponent<CarStatus>().carIndex;
-            // Remembered so this car can be put back on this spot when the player switches away.
-            carPos = cars[index].transform.position;
+        // Remembered so this car can be put back on this spot when the player switches away.
+        carPos = cars[index].transform.position;
         // Arrows are hidden at the ends of the list; NextCar and PrevCar also return early there.
         if (index == 0)
             buttonPrev.SetActive(false);
@@ -70,16 +70,16 @@ public class BigCarSwitcher : MonoBehaviour
     {
         if (index == cars.Length - 1)
             return;
-            cars[index].SetActive(false);
-            // Undoes any movement of the car while it was on display.
-            cars[index].transform.position = carPos;
-            index++;
+        cars[index].SetActive(false);
+        // Undoes any movement of the car while it was on display.
+        cars[index].transform.position = carPos;
+        index++;
         global.currentOffRoadCar = cars[index].GetComponent<CarStatus>().carIndex;
-            cars[index].SetActive(true);
-            carPos = cars[index].transform.position;
-            // Saved on every switch so the next session opens on this car.
-            PlayerPrefs.SetInt("OffRoadCarIndex", index);
-            cars[index].GetComponent<CarStatus>().CheckStatus();
+        cars[index].SetActive(true);
+        carPos = cars[index].transform.position;
+        // Saved on every switch so the next session opens on this car.
+        PlayerPrefs.SetInt("OffRoadCarIndex", index);
+        cars[index].GetComponent<CarStatus>().CheckStatus();
         if (index == 0)
             buttonPrev.SetActive(false);
         else
@@ -93,14 +93,14 @@ public class BigCarSwitcher : MonoBehaviour
     {
         if (index == 0)
             return;
-            cars[index].SetActive(false);
-            cars[index].transform.position = carPos;
-            index--;
+        cars[index].SetActive(false);
+        cars[index].transform.position = carPos;
+        index--;
         global.currentOffRoadCar = cars[index].GetComponent<CarStatus>().carIndex;
-            cars[index].SetActive(true);
-            carPos = cars[index].transform.position;
-            PlayerPrefs.SetInt("OffRoadCarIndex", index);
-            cars[index].GetComponent<CarStatus>().CheckStatus();
+        cars[index].SetActive(true);
+        carPos = cars[index].transform.position;
+        PlayerPrefs.SetInt("OffRoadCarIndex", index);
+        cars[index].GetComponent<CarStatus>().CheckStatus();
         if (index == 0)
             buttonPrev.SetActive(false);
         else

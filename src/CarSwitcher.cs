@@ -110,7 +110,7 @@ public class CarSwitcher : MonoBehaviour {
 		}
 	}
 
-public void PrevCar()
+	public void PrevCar()
 	{
 		if(index == 0)
 		{

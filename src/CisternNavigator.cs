@@ -183,7 +183,7 @@ public class CisternNavigator : MonoBehaviour {
 		}
 	}
 
-void OnCollisionEnter(Collision collision) {
+	void OnCollisionEnter(Collision collision) {
 
         if(collision.transform.tag == "DontCollide")
         {
@@ -199,8 +199,8 @@ void OnCollisionEnter(Collision collision) {
         
         if(collision.transform.tag == "RoadCone")
         {
-             // A cone is retagged after its first hit so it is only penalised once.
-             collision.transform.tag = "DontCollide";
+            // A cone is retagged after its first hit so it is only penalised once.
+            collision.transform.tag = "DontCollide";
         }
         controller.Crash();
     }

@@ -95,7 +95,7 @@ public class HeavyCarSwitcher : MonoBehaviour {
 		}
 	}
 
-public void PrevCar()
+	public void PrevCar()
 	{
 		if(index == 0)
 		{

@@ -51,7 +51,7 @@ public class LevelStartBus : MonoBehaviour {
             return;
             
         spawner.GetComponent<CarSpawner>().Restart();
-            Destroy(currentLevel);
+        Destroy(currentLevel);
         gameObject.SetActive(false);
     }
 

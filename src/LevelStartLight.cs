@@ -52,7 +52,7 @@ public class LevelStartLight : MonoBehaviour {
             return;
             
         spawner.GetComponent<CarSpawner>().Restart();
-            Destroy(currentLevel);
+        Destroy(currentLevel);
         gameObject.SetActive(false);
     }
 

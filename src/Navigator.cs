@@ -47,15 +47,15 @@ public class Navigator : MonoBehaviour {
 
     void Update() {
         if(crash) {
-        // After a crash, repeat hits from the same collider are ignored for 1 second.
-        collisionTimer -= Time.deltaTime;
-        if(collisionTimer <= 0f) {
-            collisionTimer = 1f;
-            crash = false;
-        }
+            // After a crash, repeat hits from the same collider are ignored for 1 second.
+            collisionTimer -= Time.deltaTime;
+            if(collisionTimer <= 0f) {
+                collisionTimer = 1f;
+                crash = false;
+            }
         }
 
-    velocity = transform.GetComponent<Rigidbody>().velocity.magnitude;
+        velocity = transform.GetComponent<Rigidbody>().velocity.magnitude;
 
         if(inZone == true) {
             zonator.SetActive(true);
@@ -167,8 +167,8 @@ public class Navigator : MonoBehaviour {
     }
 
     public void Looser() {
-            waitGO.SetActive(false);
-            stopGO.SetActive(false);
-            zonator.SetActive(false);
+        waitGO.SetActive(false);
+        stopGO.SetActive(false);
+        zonator.SetActive(false);
     }
 }
