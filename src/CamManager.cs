@@ -6,8 +6,6 @@ public class CamManager : MonoBehaviour
     public int type = 1;
     public Globals globals;
 
-    private RCC_CameraConfig camConfig;
-
     void Start()
     {
         // Type 2 makes the first view use the car's own camera config.

@@ -11,7 +11,6 @@ public class CarSpawner : MonoBehaviour
     public Globals global;
     public int car;
     public TruckTypeSwitch truckSwitch;
-    float tempTorque;
     GameObject playerCar;
 
     void Start()
